@@ -1,5 +1,3 @@
-using CnControls;
-using TMPro;
 using UnityEngine;
 
 public class PortalPillar : PillarController

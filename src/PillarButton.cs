@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// A button of the pillar bar. A click picks its pillar for PillarBuilder; once built, it leaves the bar.
+/// </summary>
+public class PillarButton : MonoBehaviour {
+
+    public string ID;
+    public bool IsSet;
+
+    public Sprite Sprite
+    {
+        get { return GetComponent<Image>().sprite; }
+        set { GetComponent<Image>().sprite = value; }
+    }
+
+    public void OnClick () {
+        PillarBuilder.s.SelectPillarToBuild(this);
+    }
+
+    public void RemoveFromQueue () {
+        Destroy(gameObject);
+    }
+}
