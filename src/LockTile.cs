@@ -44,12 +44,13 @@ public class LockTile : MonoBehaviour {
     }
 
     /// <summary>
-    /// Child 1 must carry HS_StarDisplay. It reads the level from the tile's first child label, so
-    /// this must run after the label is set.
+    /// Child 1 must carry HS_StarDisplay and child 2 LevelHeartDisplay. They read the level from the
+    /// tile's first child label, so this must run after the label is set.
     /// </summary>
     void UpdateChildrenDisplays()
     {
         transform.GetChild(1).GetComponent<HS_StarDisplay>().UpdateDisplay();
+        transform.GetChild(2).GetComponent<LevelHeartDisplay>().UpdateDisplay();
     }
 
 	//called on button click

@@ -31,7 +31,7 @@ public class PillarController : Pillar {
         // Clicking switches to drag mode; rotation applies only when not dragging.
         rotating = false;
         dragging = true;
-        lastTouchPos = Input.GetTouch(0).position;
+        lastTouchPosition = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
     }
     public override void OnDeselect()
     {
