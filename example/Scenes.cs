@@ -328,7 +328,7 @@ public static class Scenes
         Camera();
         Obj("Intro").Add<GA_FREE_Demo00>();
         Transform canvas = Canvas();
-        Label("Panel (Middle Center)", canvas, "Cupid").gameObject.SetActive(false);
+        Label("Panel (Middle Center)", canvas, "Cupid");
         Obj("Snapped", null, 4.2f, 5).Add<BuildEditMode>();
         var cube = Obj("ColorCube").Add<Renderer>().gameObject.Add<ChangeColor>();
         Obj("ColorLight").Add<Light>().gameObject.Add<ChangeColor>();

@@ -175,6 +175,7 @@ public class LevelTests : Play
         Assert.True(Goal.s.hit);
         Assert.False(ObjectiveHeart.ObjectiveAchieved);
         Assert.NotNull(Find("CompleteLevel"));
+        Assert.True(GameManager.s.Player._bow.fired);
     }
 
     [Fact]
