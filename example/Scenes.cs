@@ -1,6 +1,7 @@
 // The scenes and prefabs of the example, built in code from the game's scripts with their public fields set as
 // a scene sets them, and blank placeholder art and sounds. One layout serves every level.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -264,7 +265,7 @@ public static class Scenes
         var platform = Obj("Platform").Box(3, 0.5f, 8).Add<Platform>(p => { p.delayTime = 0.5f; p.cycledTransit = true; });
         GameObject route = Obj("PlatformRoute");
         foreach (var (x, y) in new[] { (-10, -15), (0, -15), (0, -10) }) Obj("Waypoint", route.transform, x, y);
-        route.Add<PlatformShapeManager>(m => { m.platforms = new System.Collections.Generic.List<Platform>(1) { platform }; m.platformStartPositions = new System.Collections.Generic.List<int>(1) { 0 }; });
+        route.Add<PlatformShapeManager>(m => { m.platforms = new List<Platform>(1) { platform }; m.platformStartPositions = new List<int>(1) { 0 }; });
         GameObject crusher = Obj("CrushingPillar", null, 10, 16).Box(2, 2, 8);
         crusher.Add<BoxCollider>(c => c.size = new Vector3(2, 2, 1));
         crusher.Add<CrushingPillar>();

@@ -11,7 +11,6 @@ public class PillarButton : MonoBehaviour {
 
     public Sprite Sprite
     {
-        get { return GetComponent<Image>().sprite; }
         set { GetComponent<Image>().sprite = value; }
     }
 

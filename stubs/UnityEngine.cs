@@ -51,7 +51,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !asset && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 

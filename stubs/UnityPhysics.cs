@@ -148,7 +148,6 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public GameObject gameObject => collider.gameObject;
         public Transform transform => collider.transform;
     }
 

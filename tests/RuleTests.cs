@@ -126,4 +126,27 @@ public class RuleTests : Play
         Assert.Equal(2, PlayerPrefs.GetInt("Star1"));
         Assert.Equal(2, PlayerPrefs.GetInt("Star"));
     }
+
+    [Fact]
+    public void APillarMovedAfterTheShotGoesBackWhereItStoodForTheNextBuildPhase()
+    {
+        Scenes.VideoAdId = "video";
+        Level(1, ("Bundles", 1));
+        Do("click PillarButton(Clone)", "down 0 -12", "up");
+        AimUp();
+        Shoot();
+        Do("wait 2.5", "down 0 -12", "move 3 -12", "up");
+        Transform pillar = Find("Default(Clone)").transform.GetChild(0);
+        Near(new Vector2(3, -12), pillar.position);
+        Do("click MoreArrows", "click WatchVideo");
+        Near(new Vector2(0, -12), pillar.position);
+    }
+
+    [Fact]
+    public void APannedCameraIsHeldWithinItsBounds()
+    {
+        Level(1);
+        Do("down 0 10", "move -60 10", "up");
+        Assert.Equal(20, Camera.main.transform.position.x, 1);
+    }
 }
