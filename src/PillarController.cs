@@ -14,7 +14,6 @@ public class PillarController : Pillar {
     protected Quaternion originalRotation;
 
     private Vector3 startPos;
-    Vector3 lastTouchPos;
 
     // Use this for initialization
     void Start ()

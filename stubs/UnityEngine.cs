@@ -182,7 +182,7 @@ namespace UnityEngine
         internal MonoBehaviour owner;
         internal IEnumerator routine;
         internal object wait;
-        internal int frame, step;
+        internal int frame;
         internal float until;
         internal bool done;
     }
@@ -203,10 +203,10 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour mb, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static readonly List<Object> doomed = new List<Object>();
         internal static bool loading;
-        static int pending = -1, steps;
+        static int pending = -1;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        public static T Asset<T>(T go) where T : Object { (go as GameObject ?? (go as Component).gameObject).asset = true; return go; }
+        public static GameObject Asset(GameObject go) { go.asset = true; return go; }
 
         public static void Reset()
         {
@@ -235,12 +235,11 @@ namespace UnityEngine
             Time.frameCount++;
             Time.time += Time.deltaTime;
             if (pending >= 0) Load();
-            steps++;
             Starts();
             Send("FixedUpdate");
             Physics2D.Step();
             Physics.Step();
-            Resume(c => c.wait is WaitForFixedUpdate && c.step < steps);
+            Resume(c => c.wait is WaitForFixedUpdate && c.frame < Time.frameCount);
             Starts();
             Send("Update");
             foreach (var i in invokes.ToArray())
@@ -352,7 +351,6 @@ namespace UnityEngine
             catch (Exception e) { c.done = true; Debug.LogException(e); return; }
             c.wait = c.routine.Current;
             c.frame = Time.frameCount;
-            c.step = steps;
             if (c.wait is WaitForSeconds w) c.until = Time.time + w.seconds;
         }
 
