@@ -55,8 +55,9 @@ public class GameManager : MonoBehaviour {
         if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began && !Player._bow.fired)
         {
             Collider2D touched = Physics2D.OverlapCircle(Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position), 0, selectable);
-            if (touched != null && touched.GetComponentInParent<Unit>() != null)
-                touched.GetComponentInParent<Unit>().SelectUnit();
+            Unit unit = touched != null ? touched.GetComponentInParent<Unit>() : null;
+            if (unit != null)
+                unit.SelectUnit();
         }
 
         if (ObjectSelected != null)
