@@ -40,14 +40,13 @@ public class LevelTests : Play
     [Fact]
     public void RunningOutOfBundlesOpensTheRefillMenuAndAnAdRefillsThem()
     {
-        Level(1, ("Bundles", 1));
+        Level(1, ("Bundles", 0));
         AimUp();
         Shoot();
-        Do("wait 0.1", "click Shoot");
-        Assert.NotNull(Find("BuyRefillMenu"));
-        Assert.Equal("0", TextOf("Bundles"));
-        Do("wait 1.5");
         Assert.False(GameManager.s.Player._bow.fired);
+        Assert.NotNull(Find("BuyRefillMenu"));
+        Assert.Null(Find("Shoot"));
+        Assert.Equal("0", TextOf("Bundles"));
         Do("click MoreArrows");
         Assert.NotNull(Find("AdWindow"));
         Do("click WatchVideo");
@@ -134,6 +133,7 @@ public class LevelTests : Play
         Assert.Null(arrow.transform.parent);
         Near(new Vector2(28.28f, 28.28f), arrow.Velocity, 0.1f);
         Assert.Equal("9", TextOf("Bundles"));
+        Assert.Null(Find("Shoot"));
         Assert.Equal(0, Get<LineRenderer>("Bow").positionCount);
         Assert.Null(Find("PillarBar"));
         Assert.Null(Find("RuneHolder"));
