@@ -32,6 +32,10 @@ public static class Game
 
     public static void Main()
     {
+        // The screen size: $SCREEN as widthxheight, 1920x1080 by default.
+        string[] screen = (Environment.GetEnvironmentVariable("SCREEN") ?? "1920x1080").Split('x');
+        Screen.width = int.Parse(screen[0]);
+        Screen.height = int.Parse(screen[1]);
         Start();
         Console.WriteLine(Help);
         for (string line; !Application.quit && (line = Console.ReadLine()) != null;) Run(line);
@@ -148,7 +152,7 @@ public static class Game
         return new Vector3(v[0], v[1]);
     }
 
-    /// <summary>The scene's active objects with their positions (but for the UI), texts, colours and lines.</summary>
+    /// <summary>The scene's active objects with their positions (but for the UI), turns, scales, cameras, texts, colours and lines.</summary>
     public static string Show()
     {
         var text = new StringBuilder("scene " + Engine.scenes[Engine.scene].name + "\n");
@@ -159,8 +163,14 @@ public static class Game
             for (; root.parent != null; root = root.parent) depth++;
             text.Append(new string(' ', depth * 2) + go.name);
             if (root.name != "Canvas") text.Append(" at " + (Vector2)go.transform.position);
-            float turn = go.transform.eulerAngles.z;
-            if (Math.Abs(turn) > 0.5f && Math.Abs(turn - 360) > 0.5f) text.Append($" turned {turn:F0}");
+            Vector3 turn = go.transform.eulerAngles;
+            foreach (var (about, angle) in new[] { ("", turn.z), (" about x", turn.x), (" about y", turn.y) })
+                if (Math.Abs(angle) > 0.5f && Math.Abs(angle - 360) > 0.5f) text.Append($" turned{about} {angle:F0}");
+            if (go.transform.localScale != Vector3.one) text.Append(" scale " + go.transform.localScale);
+            if (go.GetComponent<Camera>() is Camera cam)
+                text.Append($" size {cam.orthographicSize:F2} rect ({cam.rect.x:F3}, {cam.rect.y:F3}, {cam.rect.width:F3}, {cam.rect.height:F3})");
+            if (go.GetComponent<Renderer>() is Renderer renderer && !(renderer is LineRenderer)) text.Append(" " + renderer.material.color);
+            if (go.GetComponent<Light>() is Light light) text.Append(" light " + light.color);
             if (go.GetComponent<Text>() is Text label) text.Append($" \"{label.text}\"");
             if (go.GetComponent<Image>() is Image image)
                 text.Append((image.sprite != null ? " sprite " + image.sprite.name : "") + (image.color.r != 1 || image.color.b != 1 ? " " + image.color : ""));
