@@ -234,7 +234,7 @@ public static class Scenes
     {
         Camera cam = Camera();
         var cameraCtrl = cam.gameObject.Add<CameraController>(c => c.orthoZoomSpeed = 1);
-        cam.gameObject.Add<CameraAspectRatio.ControllingCameraAspectScript>();
+        cam.gameObject.Add<CameraAspectRatio>();
 
         GameObject cupid = Obj("Cupid", null, -20, -5).Box(2, 3, 11);
         Transform pivot = Obj("Pivot", cupid.transform).transform;
@@ -265,7 +265,7 @@ public static class Scenes
         var platform = Obj("Platform").Box(3, 0.5f, 8).Add<Platform>(p => { p.delayTime = 0.5f; p.cycledTransit = true; });
         GameObject route = Obj("PlatformRoute");
         foreach (var (x, y) in new[] { (-10, -15), (0, -15), (0, -10) }) Obj("Waypoint", route.transform, x, y);
-        route.Add<PlatformShapeManager>(m => { m.platforms = new List<Platform>(1) { platform }; m.platformStartPositions = new List<int>(1) { 0 }; });
+        route.Add<PlatformShapeManager>(m => { m.platforms = new List<Platform> { platform }; m.platformStartPositions = new List<int> { 0 }; });
         GameObject crusher = Obj("CrushingPillar", null, 10, 16).Box(2, 2, 8);
         crusher.Add<BoxCollider>(c => c.size = new Vector3(2, 2, 1));
         crusher.Add<CrushingPillar>();

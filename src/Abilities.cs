@@ -79,7 +79,7 @@ public class Abilities : MonoBehaviour {
 
         Vector2 touchPos = Vector2.zero;
 
-        while (!Input.GetTouch(touch.fingerId).phase.Equals(TouchPhase.Ended))
+        while (!GetTouchOfFinger(touch.fingerId).phase.Equals(TouchPhase.Ended))
         {
             print(touch.fingerId);
             ///If the arrow suddenly goes missing, this will happen if you fire another arrow before the ghost arrow is finished activating
@@ -89,7 +89,7 @@ public class Abilities : MonoBehaviour {
                 yield break;
             }
 
-            touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(touch.fingerId).position);
+            touchPos = Camera.main.ScreenToWorldPoint(GetTouchOfFinger(touch.fingerId).position);
 
             AbilityLineRenderer.s.DrawLineToArrow(touchPos, arrow.Position);
 
@@ -100,7 +100,7 @@ public class Abilities : MonoBehaviour {
         AbilityLineRenderer.s.DeActivateLine();
         DurationBar.s.Activate(ghostDuration, arrow);
         
-         touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(touch.fingerId).position);
+         touchPos = Camera.main.ScreenToWorldPoint(GetTouchOfFinger(touch.fingerId).position);
          
 
         arrow.isGhostArrow = true;
@@ -164,7 +164,7 @@ public class Abilities : MonoBehaviour {
     {
         Vector2 touchPos = Vector2.zero;
 
-        while (!Input.GetTouch(touch.fingerId).phase.Equals(TouchPhase.Ended))
+        while (!GetTouchOfFinger(touch.fingerId).phase.Equals(TouchPhase.Ended))
         {
             print(touch.fingerId);
             ///If the arrow suddenly goes missing, this will happen if you fire another arrow before the ghost arrow is finished activating
@@ -174,7 +174,7 @@ public class Abilities : MonoBehaviour {
                 yield break;
             }
 
-            touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(touch.fingerId).position);
+            touchPos = Camera.main.ScreenToWorldPoint(GetTouchOfFinger(touch.fingerId).position);
 
             AbilityLineRenderer.s.DrawLineToArrow(touchPos, arrow.Position);
 
@@ -185,7 +185,7 @@ public class Abilities : MonoBehaviour {
         AbilityLineRenderer.s.DeActivateLine();
         DurationBar.s.Activate(chargeDuration, arrow);
 
-        touchPos = Camera.main.ScreenToWorldPoint(Input.GetTouch(touch.fingerId).position);
+        touchPos = Camera.main.ScreenToWorldPoint(GetTouchOfFinger(touch.fingerId).position);
         float timeCharging = 0;
 
         Vector2 dir = touchPos - arrow.Position;
@@ -227,7 +227,7 @@ public class Abilities : MonoBehaviour {
         while (timeActivated <= redirectDuration)
         {
             //stops the ability when the arrow is gone or the player lets go of the touch
-            if (arrow.deadArrow || arrow == null || Input.GetTouch(touchID).phase == TouchPhase.Ended)
+            if (arrow.deadArrow || arrow == null || GetTouchOfFinger(touchID).phase == TouchPhase.Ended)
             {
                 DurationBar.s.DeActivate();
                 yield break;
@@ -238,14 +238,14 @@ public class Abilities : MonoBehaviour {
             if (Input.touchCount > 0)
             {
 
-                Vector2 clickPos = Input.GetTouch(touchID).position;
+                Vector2 clickPos = GetTouchOfFinger(touchID).position;
                 clickPos = Camera.main.ScreenToWorldPoint(clickPos);
 
                 Vector2 dir = clickPos - arrow.Position;
 
                 arrow.Velocity += dir.normalized * 30 * Time.fixedDeltaTime;
 
-                if (Input.GetTouch(touchID).phase == TouchPhase.Began)
+                if (GetTouchOfFinger(touchID).phase == TouchPhase.Began)
                 {
                     //preset the arrow velocity before iterations
                     arrow.Velocity = dir.normalized * 30;
@@ -264,6 +264,18 @@ public class Abilities : MonoBehaviour {
 
         print("time normalized");
 
+    }
+
+    ///The touch of the given finger this frame, which need not be at the same index as its finger id;
+    ///once that finger has left the screen it counts as ended
+    Touch GetTouchOfFinger(int fingerId)
+    {
+        foreach (Touch t in Input.touches)
+        {
+            if (t.fingerId == fingerId)
+                return t;
+        }
+        return new Touch { fingerId = fingerId, phase = TouchPhase.Ended };
     }
 
 }

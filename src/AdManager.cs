@@ -11,14 +11,23 @@ public class AdManager : MonoBehaviour {
 	public GameObject noAds;
 
 	public void Start(){
-		// Reward handlers are attached here, so bundles are granted only while this object exists.
+		// Reward handlers are attached here and detached in OnDestroy, so bundles are granted only while this object exists.
 		Admob.Instance ().interstitialEventHandler += OnInterstitialEvent;
 		Admob.Instance ().rewardedVideoEventHandler +=  AdManager_rewardedVideoEventHandler;
+	}
+
+	void OnDestroy(){
+		Admob.Instance ().interstitialEventHandler -= OnInterstitialEvent;
+		Admob.Instance ().rewardedVideoEventHandler -=  AdManager_rewardedVideoEventHandler;
 	}
 
 	void Awake(){
 		if (s == null) {
 			s = this;
+		} else {
+			// A scene loaded again brings a second AdManager; the one kept across loads stays.
+			Destroy (gameObject);
+			return;
 		}
 		DontDestroyOnLoad (s.gameObject);
 

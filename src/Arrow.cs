@@ -51,11 +51,10 @@ public class Arrow : Unit
     {
         // Ghost arrows skip every flight step, including the off-screen check.
         if (isGhostArrow) { return; }
-        if (IsArrowOffScreen())
+        if (!deadArrow && IsArrowOffScreen())
         {
             print("Wtf are we doing in bad arrows???");
-            // The off-screen check comes before the deadArrow test, so it repeats each physics
-            // step while a fired arrow stays out of bounds.
+            // A dead arrow is not tested, so the attempt ends once when a fired arrow leaves the bounds.
             deadArrow = true;
             GameManager.s.onEndAttempt.Invoke(this);
         }
@@ -150,8 +149,9 @@ public class Arrow : Unit
         RaycastHit2D[] hits = Physics2D.LinecastAll(Position, nextPos, collidableMask);
         foreach (RaycastHit2D h in hits)
         {
-            // Skips the collider just bounced off, so the same surface does not recurse.
-            if (hit.transform != h.transform && h.transform != null)
+            // Skips the collider just bounced off, so the same surface does not recurse, and anything
+            // that is not a PillarTop, as the first bounce does.
+            if (hit.transform != h.transform && h.transform != null && h.transform.CompareTag("PillarTop"))
             {
                 Ricochet(h, i);
             }

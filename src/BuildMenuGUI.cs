@@ -29,6 +29,7 @@ public class BuildMenuGUI : MonoBehaviour {
         print("Build Menu Placed");
         touchPos = Camera.main.WorldToScreenPoint(touchPos);
         touchPos.z = 0;
+        transform.position = touchPos;
 
         this.gameObject.SetActive(true);
     }

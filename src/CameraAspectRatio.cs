@@ -1,7 +1,6 @@
 using UnityEngine;
 
 public class CameraAspectRatio : MonoBehaviour {
-	public class ControllingCameraAspectScript : MonoBehaviour{
 
 		void Start() {
 			// set the desired aspect ratio
@@ -45,5 +44,4 @@ public class CameraAspectRatio : MonoBehaviour {
 				camera.rect = rect;
 			}
 		}
-	}
 }

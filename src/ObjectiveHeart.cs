@@ -44,6 +44,11 @@ public class ObjectiveHeart : MonoBehaviour {
         GameManager.s.onBuildPhase += ResetObjective;
 	}
 
+    // A heart leaves the shared list with its level, so a level without hearts finds it empty.
+    void OnDestroy() {
+        objectives.Remove(this);
+    }
+
     // Update is called once per frame
     void Update () {
 		

@@ -66,8 +66,8 @@ public class PillarBuilder : MonoBehaviour
     {
         foreach (Touch touchInput in Input.touches)
         {
-            // Any 3D collider within 0.5 of the touch position blocks building.
-            Collider[] intersecting = Physics.OverlapSphere(touchInput.position, .5f);
+            // Any 2D collider within 0.5 of the touched world point blocks building.
+            Collider2D[] intersecting = Physics2D.OverlapCircleAll(Camera.main.ScreenToWorldPoint(touchInput.position), .5f);
             if (intersecting.Length > 0)
             {
                 return true;

@@ -18,7 +18,7 @@ public class PlatformShapeManager : MonoBehaviour {
             positions.Add(transform.GetChild(i).transform.position);
         }
 
-        for (int i = 0; i < platforms.Capacity; i++)
+        for (int i = 0; i < platforms.Count; i++)
         {
             int startPosition = platformStartPositions[i];
             platforms[i].Run(startPosition, positions);

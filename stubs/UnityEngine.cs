@@ -378,7 +378,7 @@ namespace UnityEngine
             else if (o is Component c)
             {
                 c.Detached();
-                if (c is MonoBehaviour mb) behaviours.Remove(mb);
+                if (c is MonoBehaviour mb && behaviours.Remove(mb) && mb.awoken) Call(mb, "OnDestroy");
                 if (!c.gameObject.destroyed) c.gameObject.components.Remove(c);
             }
         }

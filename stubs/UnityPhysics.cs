@@ -112,6 +112,9 @@ namespace UnityEngine
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = DefaultRaycastLayers) =>
             Live(layerMask).FirstOrDefault(c => radius <= 0 ? c.Inside(point) : c.Distance(point) <= radius);
 
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = DefaultRaycastLayers) =>
+            Live(layerMask).Where(c => c.Distance(point) <= radius).ToArray();
+
         internal static void Step()
         {
             foreach (Rigidbody2D rb in Rigidbody2D.all.ToArray())
@@ -155,12 +158,6 @@ namespace UnityEngine
     {
         internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static List<Collider> Live => Collider.all.Where(c => c.gameObject.activeInHierarchy).ToList();
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius) => Live.Where(c =>
-        {
-            Vector3 d = c.Center - position, h = c.Half;
-            return new Vector3(Math.Max(Math.Abs(d.x) - h.x, 0), Math.Max(Math.Abs(d.y) - h.y, 0), Math.Max(Math.Abs(d.z) - h.z, 0)).magnitude <= radius;
-        }).ToArray();
 
         internal static void Step()
         {

@@ -89,6 +89,39 @@ public class FlightTests : Play
     }
 
     [Fact]
+    public void GhostFollowsItsOwnFingerAfterAnEarlierFingerLifts()
+    {
+        Level(2);
+        Shoot(2);
+        Do("wait 0.2");
+        Touch Finger(int id, TouchPhase phase, float x, float y) =>
+            new Touch { fingerId = id, phase = phase, position = Camera.main.WorldToScreenPoint(new Vector3(x, y)) };
+        Engine.Frame(Finger(0, TouchPhase.Stationary, -10, 10), Finger(1, TouchPhase.Began, 0, 6));
+        Engine.Frame(Finger(0, TouchPhase.Ended, -10, 10), Finger(1, TouchPhase.Stationary, 0, 6));
+        Engine.Frame(Finger(1, TouchPhase.Stationary, 0, 6));
+        Engine.Frame(Finger(1, TouchPhase.Ended, 0, 6));
+        Do("wait 0.1");
+        Assert.Empty(Engine.errors);
+        Assert.True(Flying.isGhostArrow);
+        Assert.Equal(10, Flying.Velocity.magnitude, 1);
+    }
+
+    [Fact]
+    public void AnArrowBouncedOffAPillarIntoGroundEndsTheAttempt()
+    {
+        Level(1);
+        Do("click PillarButton(Clone)", "down 0 15", "up");
+        AimUp();
+        GameObject ground = new GameObject("Ground") { layer = 8 };
+        ground.transform.position = new Vector3(-1, 15.2f);
+        ground.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 0.8f);
+        Shoot();
+        Do("wait 0.8");
+        Assert.Empty(Engine.errors);
+        Assert.Equal(Find("Bow").transform, Flying.transform.parent);
+    }
+
+    [Fact]
     public void RedirectSteersTheArrowWhileHeld()
     {
         Level(3);

@@ -89,7 +89,9 @@ public class LevelTests : Play
     public void APillarButtonBuildsItsPillarAtTheNextTouch()
     {
         Level(1);
-        Do("click PillarButton(Clone)", "down 0 -12", "up");
+        Do("click PillarButton(Clone)", "down 0 8", "up");
+        Assert.Null(Find("Default(Clone)"));
+        Do("down 0 -12", "up");
         Near(new Vector2(0, -12), Find("Default(Clone)").transform.position);
         Assert.Equal(new[] { "Wall_Metal" }, Game.Active().Where(g => g.name == "PillarButton(Clone)").Select(g => g.GetComponent<PillarButton>().ID));
         Assert.IsType<DefaultPillarController>(GameManager.s.ObjectSelected);
@@ -176,6 +178,8 @@ public class LevelTests : Play
         Assert.False(ObjectiveHeart.ObjectiveAchieved);
         Assert.NotNull(Find("CompleteLevel"));
         Assert.True(GameManager.s.Player._bow.fired);
+        Do("click LevelSelection");
+        Assert.True(ObjectiveHeart.ObjectiveAchieved);
     }
 
     [Fact]

@@ -24,6 +24,13 @@ public class MenuTests : Play
         Assert.Equal("LevelSelection", Scene);
         Assert.Equal(before, kept.Select(Find));
         Assert.Same(manager, LevelManager.s);
+
+        Do("click MainMenu", "click Play", "wait 0.2", "click Tile1", "wait 0.1");
+        Assert.Equal(before, kept.Select(Find));
+        Assert.Equal(1, Count("AudioManager"));
+        Assert.Equal(1, Count("AdManager"));
+        AdManager.s.ShowVideo();
+        Assert.Equal(15, SaveSystem.s.GetBundles());
     }
 
     [Fact]

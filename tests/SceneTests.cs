@@ -65,6 +65,7 @@ public class SceneTests : Play
         Assert.Null(Find("BuildMenu"));
         Do("click PlaceBuildMenu");
         Assert.False(Get<BuildMenuGUI>("BuildMenu").placeable);
+        Near(Camera.main.WorldToScreenPoint(new Vector3(1, 2)), Find("BuildMenu").transform.position);
         Do("click BuildMenuItem");
         Assert.Contains("Default", output.ToString());
         Do("wait 1.9");
