@@ -31,7 +31,6 @@ public class AdManager : MonoBehaviour {
 		}
 		DontDestroyOnLoad (s.gameObject);
 
-		string app_id = "ca-app-pub-XXXXXXXXXXXXXXXX~XXXXXXXXXX";
 		Admob.Instance ().initAdmob (bannerID_Android, nonRewardVideoID_Android);
 
 		RequestInterstitial ();
@@ -48,7 +47,6 @@ public class AdManager : MonoBehaviour {
 	}
 
 	public void RequestRewardVideo(){
-		string id = videoID_Android;
 		Admob.Instance ().loadRewardedVideo (videoID_Android);
 	}
 
@@ -121,7 +119,6 @@ public class AdManager : MonoBehaviour {
 
 
 	public void ShowBanner(){
-		string id = bannerID_Android;
 		Admob.Instance ().showBannerRelative (AdSize.SmartBanner, AdPosition.BOTTOM_CENTER, 0, "defaultBanner");
 	}
 

@@ -126,10 +126,6 @@ public class ImpactController : PillarController {
 
     void ApplyForce()
     {
-        Vector3 forceVector = transform.parent.position + Vector3.right + (direction.normalized * speed * Time.fixedDeltaTime);
-
-        RaycastHit2D hit = Physics2D.Linecast(transform.parent.position, forceVector, collidable);
-
         // Moves speed*fixedDeltaTime per step, e.g. 30 * 0.02 = 0.6 units.
         transform.parent.position += direction.normalized * speed * Time.fixedDeltaTime;
     }

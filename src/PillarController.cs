@@ -119,7 +119,6 @@ public class PillarController : Pillar {
             startTouchPosition = touchPos;
             
         }
-        var dragDistance = Vector3.Distance(touchPos, startTouchPosition);
 
         if (dragging)
         {
