@@ -93,9 +93,8 @@ public class Arrow : Unit
 
     public void CheckForRicochet()
     {
-        RaycastHit2D hit;
         Vector2 nextPos = FindNextPosition();
-        hit = Physics2D.Linecast(Position, nextPos, collidableMask);
+        RaycastHit2D hit = Physics2D.Linecast(Position, nextPos, collidableMask);
         // A zero-radius overlap tests whether the arrow's pivot point lies inside a collider.
         if (Physics2D.OverlapCircle(transform.position, 0f, collidableMask))
         {

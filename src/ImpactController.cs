@@ -19,8 +19,7 @@ public class ImpactController : PillarController {
     /// </summary>
     public override void Move()
     {
-        Vector3 pos;
-        pos = Vector3.zero;
+        Vector3 pos = Vector3.zero;
         foreach (Touch touch in Input.touches)
         {
             pos = touch.position;

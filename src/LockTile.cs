@@ -65,8 +65,6 @@ public class LockTile : MonoBehaviour {
     /// The load index is one above the level number, so level 23 loads index 24.
     /// </summary>
     void Load() {
-        int i = levelToLoad+1;
-       
-	    LevelManager.s.LoadLevelByIndex(i);
+	    LevelManager.s.LoadLevelByIndex(levelToLoad + 1);
     }
 }

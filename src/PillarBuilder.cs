@@ -83,10 +83,9 @@ public class PillarBuilder : MonoBehaviour
 
     public void SelectPillarToBuild(PillarButton pillar)
     {
-        string ID = pillar.ID;
         // Prefab comes from Resources/Pillars/<ID>; if none is found, nothing is selected and
         // Update never builds.
-        SelectedPillar = Resources.Load("Pillars/" + ID) as GameObject;
+        SelectedPillar = Resources.Load("Pillars/" + pillar.ID) as GameObject;
         SelectedPillarButton = pillar;
         
     }

@@ -39,8 +39,7 @@ public class PillarController : Pillar {
 
     public virtual void Move()
     {
-        Vector3 pos;
-        pos = Vector3.zero;
+        Vector3 pos = Vector3.zero;
         // pos ends as the last touch; with no touches it stays at the screen origin.
         foreach (Touch touch in Input.touches)
         {
