@@ -93,7 +93,7 @@ public class PillarBuilder : MonoBehaviour
     void Build()
     {
 
-        GameObject g = (GameObject)Instantiate(SelectedPillar, buildLocation, Quaternion.identity);
+        GameObject g = Instantiate(SelectedPillar, buildLocation, Quaternion.identity);
 
         SelectedPillar = null;
 

@@ -10,7 +10,7 @@ public class StartLevelManager : MonoBehaviour {
         if (LevelManager.s == null)
         {
             print("run");
-            LevelManager.s = ((GameObject)Instantiate(levelManager)).GetComponent<LevelManager>();
+            LevelManager.s = Instantiate(levelManager).GetComponent<LevelManager>();
         }
         LevelManager.s.UnlockRunesAndPillars();
     }
