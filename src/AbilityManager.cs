@@ -28,7 +28,7 @@ public class AbilityManager : MonoBehaviour {
         }
     }
     ///will be used for determining the first filled slot that has an ability clipped to it
-    private int isTalismanAbilityAvailableForUse
+    private int firstFilledSlot
     {
         get
         {
@@ -87,7 +87,7 @@ public class AbilityManager : MonoBehaviour {
             {
                 if (t.phase.Equals(TouchPhase.Began) && !GameManager.s.Player._bow.arrow.GetComponent<Arrow>().deadArrow)
                 {
-                    int index = isTalismanAbilityAvailableForUse;
+                    int index = firstFilledSlot;
                     if (index != -1)
                     {
                         print("using ability");

@@ -108,9 +108,9 @@ public class Bow : MonoBehaviour {
 
 				// Angles strictly between -285 and -55 snap to the nearer limit. For example, -100
 				// is 45 from -55 and 185 from -285, so it becomes -55.
-				bool isAtClampMin = rot.z > -285 && rot.z < -55;
+				bool isOutsideAimRange = rot.z > -285 && rot.z < -55;
 
-				if (isAtClampMin) {
+				if (isOutsideAimRange) {
 					if (285 + rot.z < -55 - rot.z) {
 						rot.z = -285;
 					} else {

@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class PortalController : PillarController
 {
-    PortalPillar pp;
+    PortalPillar portalPillar;
     void Awake()
     {
 
         // The parent must carry a PortalPillar, because both Move and ActivatePillarAbility read
-        // pp.
-        pp = gameObject.transform.parent.GetComponent<PortalPillar>();
+        // portalPillar.
+        portalPillar = gameObject.transform.parent.GetComponent<PortalPillar>();
 
     }
     void Update()
@@ -44,26 +44,26 @@ public class PortalController : PillarController
         Vector3 difference = touchPosition - lastTouchPosition;
         difference.z = 0;
         Vector3 endDif = transform.position + difference;
-        float distance = Vector3.Distance(endDif, pp.transform.position);
+        float distance = Vector3.Distance(endDif, portalPillar.transform.position);
 
         // A drag past maxDistance snaps the end onto that radius, pointing toward the finger. With
         // maxDistance 10 and the finger 15 units right, the end lands 10 units right.
-        if (distance > pp.maxDistance)
+        if (distance > portalPillar.maxDistance)
         {
             print("Maxed");
-            Vector3 endDistance = touchPosition - pp.transform.position;
+            Vector3 endDistance = touchPosition - portalPillar.transform.position;
             endDistance.Normalize();
-            transform.position = pp.transform.position + endDistance * pp.maxDistance;
+            transform.position = portalPillar.transform.position + endDistance * portalPillar.maxDistance;
             // The anchor is resynced to the clamped spot, so the next difference is measured from
             // there.
             lastTouchPosition = transform.position;
             return;
         }
-        if (distance < pp.minDistance) {
+        if (distance < portalPillar.minDistance) {
             print("mined");
-            Vector3 endDistance = touchPosition - pp.transform.position;
+            Vector3 endDistance = touchPosition - portalPillar.transform.position;
             endDistance.Normalize();
-            transform.position = pp.transform.position + endDistance * pp.minDistance;
+            transform.position = portalPillar.transform.position + endDistance * portalPillar.minDistance;
             lastTouchPosition = transform.position;
             return;
         }
@@ -94,8 +94,8 @@ public class PortalController : PillarController
             // The arrow keeps the same local offset on the other end as it had on this one.
             Vector3 localPos = this.transform.InverseTransformPoint(arrow.Position);
             print(transform.gameObject.name);
-            Vector3 worldPos = pp.GetWorldFromLocalPostion(this.transform.gameObject, localPos);
-            GameObject end = pp.GetOtherPortal(this.gameObject);
+            Vector3 worldPos = portalPillar.GetWorldFromLocalPosition(this.transform.gameObject, localPos);
+            GameObject end = portalPillar.GetOtherPortal(this.gameObject);
 
             arrow.Position = worldPos;
             // The arrow keeps its speed and leaves along the other end's up.

@@ -19,7 +19,7 @@ public class PortalPillar : PillarController
     }
 
 
-    public Vector3 GetWorldFromLocalPostion(GameObject portal, Vector3 localPos)
+    public Vector3 GetWorldFromLocalPosition(GameObject portal, Vector3 localPos)
     {
         GameObject end = GetOtherPortal(portal);
 

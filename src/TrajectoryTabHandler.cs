@@ -16,9 +16,9 @@ public class TrajectoryTabHandler : Unit {
         if(Vector3.Distance(transform.position, releasePoint.position) > 10.0f)
         {
 
-            Vector3 vectorBetweenCupidAndReleasePoint = transform.position - releasePoint.position;
+            Vector3 vectorBetweenTabAndReleasePoint = transform.position - releasePoint.position;
 
-            transform.position = releasePoint.position + (vectorBetweenCupidAndReleasePoint.normalized * 10.0f);
+            transform.position = releasePoint.position + (vectorBetweenTabAndReleasePoint.normalized * 10.0f);
         }
 
         lr.SetPosition(0, transform.position);

@@ -23,18 +23,18 @@ public class UnusedAbilityRune : MonoBehaviour
 
         // The displayed text doubles as the stored count, so it must always parse as an integer;
         // Awake seeds it with 0.
-        int count1 = int.Parse (count.text);
-        count1++;
-        count.text = count1.ToString ();
+        int runeCount = int.Parse (count.text);
+        runeCount++;
+        count.text = runeCount.ToString ();
 
     }
 	public void OnClick(){
 		AbilityManager.s.AddRuneToQueue (ID);
-		int count1 = int.Parse (count.text);
-		count1--;
-		count.text = count1.ToString ();
+		int runeCount = int.Parse (count.text);
+		runeCount--;
+		count.text = runeCount.ToString ();
 
-		if (count1 == 0) {
+		if (runeCount == 0) {
 			gameObject.SetActive (false);
 		}
 		// The fire button's parent is shown again only once every sibling rune is hidden.
