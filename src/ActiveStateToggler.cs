@@ -3,11 +3,6 @@ using UnityEngine;
 public class ActiveStateToggler : MonoBehaviour
 {
 
-	public ActiveStateToggler()
-	{
-
-	}
-
 	/// <summary>
 	/// Flips this object's own active state; once it is inactive, another object has to call this
 	/// to show it again.
