@@ -8,7 +8,6 @@ public class PillarController : Pillar {
     protected bool controlPillar;
 
     protected float startAngle;
-    protected Vector3 startTouchPosition;
 
     protected Vector3 lastTouchPosition;
     protected Quaternion originalRotation;
@@ -111,12 +110,9 @@ public class PillarController : Pillar {
         // Angle and rotation are captured at Began, so Rotate measures from there.
         if (touch.phase.Equals(TouchPhase.Began))
         {
-            // Remember where we started (angle and position)
+            // Remember where we started (angle and rotation)
             startAngle = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
             originalRotation = transform.rotation;
-            
-            startTouchPosition = touchPos;
-            
         }
 
         if (dragging)
